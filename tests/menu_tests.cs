@@ -129,6 +129,19 @@ public class menu_tests : play
     }
 
     [Fact]
+    public void a_picked_vehicle_shows_the_loading_screen_then_starts_the_level()
+    {
+        PlayerPrefs.SetInt("HighestLevel", 1);
+        start(1);
+        run("wait 6", "click mainUI Play", "wait 0.02", "click GameObject level2", "click GameObject select_vehicle");
+        Assert.True(active("loading"));
+        run("wait 3.9");
+        Assert.NotNull(find("mainUI"));
+        run("wait 0.1");
+        Assert.IsType<animation_pick_drop_lvl2>(find("bus").components.Last());
+    }
+
+    [Fact]
     public void levels_past_the_highest_are_locked_and_leave_the_screen_as_it_was()
     {
         PlayerPrefs.SetInt("HighestLevel", 3);

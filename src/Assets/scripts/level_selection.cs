@@ -165,6 +165,12 @@ public class level_selection : MonoBehaviour
 
     }
 
+    public void select_vehicle()
+    {
+        loading.SetActive(true);
+        StartCoroutine(Loadnext());
+    }
+
     void loadNext()
     {
         int SelectedLevel = PlayerPrefs.GetInt("SelectLevel");
