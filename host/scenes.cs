@@ -80,6 +80,7 @@ public static class scenes
         play.pauseUI = new GameObject("pauseUI");
         play.pauseUI.SetActive(false);
         play.pauseUI.AddComponent<musicONOFF>();
+        play.gameObject.AddComponent<level_timer>().level_time = 120;
         var panel = add<InstructionPanel>("InstructionPanel");
         play.InstructionPannel = panel.inst_panel = panel.gameObject;
         panel.instruction_text = add<Text>("instruction_text");

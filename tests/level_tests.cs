@@ -116,6 +116,29 @@ public class level_tests : play
         Assert.Equal((1f, 0.4f, 0.4f, 1f), (c.r, c.g, c.b, c.a));
     }
 
+    [Fact]
+    public void level_timer_counts_down_once_ok_is_pressed_and_pays_the_seconds_left()
+    {
+        PlayerPrefs.SetInt("TotalCoins", 100);
+        level(2);
+        run("wait 5");
+        Assert.Equal(120, PlayerPrefs.GetInt("TimeLeft"));
+        run("click playUI press_ok", "wait 10.5");
+        Assert.Equal(109, PlayerPrefs.GetInt("TimeLeft"));
+        run("trigger stay bus PickPassanger2 150", "wait 3.5", "trigger stay bus DropPassanger2 150", "wait 10");
+        int left = PlayerPrefs.GetInt("TimeLeft");
+        Assert.InRange(left, 96, 98);
+        Assert.Equal(100 + left * 10, PlayerPrefs.GetInt("TotalCoins"));
+    }
+
+    [Fact]
+    public void level_timer_stops_at_zero()
+    {
+        level(2);
+        run("click playUI press_ok", "wait 125");
+        Assert.Equal(0, PlayerPrefs.GetInt("TimeLeft"));
+    }
+
     [Theory]
     [InlineData(2, false)]
     [InlineData(3, false)]
