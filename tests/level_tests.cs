@@ -42,6 +42,17 @@ public class level_tests : play
     }
 
     [Fact]
+    public void change_control_switches_the_steering_wheel_control_each_time()
+    {
+        level(2);
+        var car = find("bus").GetComponent<RCCCarControllerV2>();
+        run("click playUI changeControl");
+        Assert.True(car.steeringWheelControl);
+        run("click playUI changeControl");
+        Assert.False(car.steeringWheelControl);
+    }
+
+    [Fact]
     public void instruction_is_typed_letter_by_letter_then_ok_shows_the_map_and_the_car_controls()
     {
         level(1);
@@ -172,6 +183,19 @@ public class level_tests : play
         Assert.Equal(400, PlayerPrefs.GetInt("TotalCoins"));
         Assert.Equal("400", find("level_comp").GetComponent<Text>().text);
         Assert.Equal(n, PlayerPrefs.GetInt("HighestLevel"));
+        Assert.DoesNotContain("couldn't be called", output);
+    }
+
+    [Theory]
+    [InlineData(2, "vehicle_camCamera4")]
+    [InlineData(6, "vehicle_camCamera2")]
+    public void after_the_drop_the_driving_camera_comes_back(int n, string drop_camera)
+    {
+        level(n);
+        hold("PickPassanger" + n);
+        hold("DropPassanger" + n);
+        Assert.True(find("RCCMainCamera").GetComponent<Camera>().enabled);
+        Assert.False(find(drop_camera).GetComponent<Camera>().enabled);
     }
 
     [Fact]

@@ -93,6 +93,11 @@ public class animation_pick_drop_lvl2: MonoBehaviour {
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera3").GetComponent<Camera>().enabled = false;
     }
+    public void drop_passenger_camera_appear()
+    {
+        GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
+        GameObject.Find("vehicle_camCamera4").GetComponent<Camera>().enabled = false;
+    }
     public void scnd_bus_stop_dissapear()
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;

@@ -181,6 +181,12 @@ public class animation_pick_drop_lvl4 : MonoBehaviour
 
     }
 
+    public void pickpassenger_camera_appear()
+    {
+        GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
+        GameObject.Find("vehicle_camCamera88").GetComponent<Camera>().enabled = false;
+    }
+
     public void scnd_bus_stop_dissapear()
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;

@@ -113,6 +113,11 @@ public class animation_pick_drop_lvl6 : MonoBehaviour {
 		GameObject.Find ("vehicle_camCamera").GetComponent<Camera> ().enabled = false;
 	}
 
+	public void drop_passenger_camera_appear(){
+		GameObject.Find ("RCCMainCamera").GetComponent<Camera> ().enabled = true;
+		GameObject.Find ("vehicle_camCamera2").GetComponent<Camera> ().enabled = false;
+	}
+
 	public void scnd_bus_stop_dissapear(){
 		my_car.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 

@@ -66,7 +66,8 @@ public class playUI : MonoBehaviour
     }
     public void changeControl()
     {
-
+        RCCCarControllerV2 car = GameObject.FindGameObjectWithTag("vehicle").GetComponent<RCCCarControllerV2>();
+        car.steeringWheelControl = !car.steeringWheelControl;
     }
 
     public void press_ok()
