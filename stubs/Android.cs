@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        readonly string class_name;
+        protected readonly string class_name;
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
         public AndroidJavaObject(string className) => class_name = className;
@@ -30,9 +30,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        readonly string class_name;
-
-        public AndroidJavaClass(string className) : base(className) => class_name = className;
+        public AndroidJavaClass(string className) : base(className) { }
 
         // Intent's constants follow Android's naming: ACTION_SEND is "android.intent.action.SEND".
         public T GetStatic<T>(string fieldName)
