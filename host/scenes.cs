@@ -54,7 +54,7 @@ public static class scenes
         var ui = add<mainUI>("mainUI");
         var levels = add<level_selection>("GameObject");
         ui.mainMenu = new GameObject("mainMenu");
-        ui.levelSelection = levels.level_sel = levels.gameObject;
+        ui.levelSelection = levels.level_sel = new GameObject("levelSelection");
         ui.loading = levels.loading = new GameObject("loading");
         ui.quitPannel = new GameObject("quitPannel");
         ui.soundOn = new GameObject("soundOn");

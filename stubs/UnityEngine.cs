@@ -142,7 +142,11 @@ namespace UnityEngine
             else Console.WriteLine("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
         }
 
-        public void StartCoroutine(IEnumerator routine) => Engine.resume(routine);
+        public void StartCoroutine(IEnumerator routine)
+        {
+            if (gameObject.activeSelf) Engine.resume(routine);
+            else Console.WriteLine("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+        }
 
         internal bool live() => enabled && gameObject.activeSelf;
 

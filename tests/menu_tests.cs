@@ -46,7 +46,7 @@ public class menu_tests : play
         mainUI.isNotShowAdd = true;
         start(1);
         run("wait 7");
-        Assert.True(active("GameObject"));
+        Assert.True(active("levelSelection"));
         Assert.False(active("loading") || active("mainMenu"));
         Assert.DoesNotContain("interstitial shown", output);
         Assert.False(mainUI.isNotShowAdd);
@@ -57,16 +57,16 @@ public class menu_tests : play
     {
         start(1);
         run("wait 6", "click mainUI Play");
-        Assert.True(active("GameObject"));
+        Assert.True(active("levelSelection"));
         Assert.False(active("mainMenu"));
         run("click mainUI backFromLevlSel");
         Assert.True(active("mainMenu"));
-        Assert.False(active("GameObject") || active("loading"));
+        Assert.False(active("levelSelection") || active("loading"));
         run("click mainUI select_animal 3");
         Assert.Equal(3, PlayerPrefs.GetInt("SelectAnimal"));
-        Assert.True(active("GameObject"));
+        Assert.True(active("levelSelection"));
         run("click GameObject level1", "click mainUI backFromVehicleSel");
-        Assert.True(active("GameObject"));
+        Assert.True(active("levelSelection"));
         Assert.False(find("VehicleSelection").GetComponent<Canvas>().enabled);
         run("click mainUI backFromAnimalSel", "click mainUI quit");
         Assert.True(active("mainMenu", "quitPannel"));
@@ -118,14 +118,15 @@ public class menu_tests : play
     public void an_open_level_is_stored_and_shows_the_vehicles_and_an_ad()
     {
         PlayerPrefs.SetInt("HighestLevel", 3);
+        mainUI.isNotShowAdd = true;
         start(1);
-        run("wait 6", "click mainUI Play", "wait 0.02", "click GameObject level4");
+        run("wait 0.02", "click GameObject level4");
         Assert.Equal(4, PlayerPrefs.GetInt("SelectLevel"));
-        Assert.False(active("GameObject"));
+        Assert.False(active("levelSelection"));
         Assert.True(find("VehicleSelection").GetComponent<Canvas>().enabled);
         Assert.Contains("Unity Ads: video shown", output);
         run("click mainUI backFromVehicleSel", "click GameObject level3");
-        Assert.Equal(2, count("admob: interstitial shown"));
+        Assert.Equal(1, count("admob: interstitial shown"));
     }
 
     [Fact]
@@ -134,11 +135,13 @@ public class menu_tests : play
         PlayerPrefs.SetInt("HighestLevel", 1);
         start(1);
         run("wait 6", "click mainUI Play", "wait 0.02", "click GameObject level2", "click GameObject select_vehicle");
-        Assert.True(active("loading"));
+        Assert.True(active("loading", "GameObject"));
+        Assert.False(active("levelSelection"));
         run("wait 3.9");
         Assert.NotNull(find("mainUI"));
         run("wait 0.1");
         Assert.IsType<animation_pick_drop_lvl2>(find("bus").components.Last());
+        Assert.DoesNotContain("Coroutine couldn't be started", output);
     }
 
     [Fact]
@@ -149,7 +152,7 @@ public class menu_tests : play
         run("wait 6", "click mainUI Play", "wait 0.02", "click GameObject level5");
         var open = Enumerable.Range(2, 9).Select(n => find("level" + n + "_button").GetComponent<Button>().interactable);
         Assert.Equal(new[] { true, true, true, false, false, false, false, false, false }, open);
-        Assert.True(active("GameObject"));
+        Assert.True(active("levelSelection"));
         Assert.False(find("VehicleSelection").GetComponent<Canvas>().enabled);
         Assert.DoesNotContain("video shown", output);
     }
