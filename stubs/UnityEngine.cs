@@ -295,6 +295,7 @@ namespace UnityEngine
     public class Material
     {
         public Color color = new Color(1, 1, 1, 1);
+        public override string ToString() => "color " + color;
     }
 
     public struct Color
