@@ -198,17 +198,19 @@ public class level_tests : play
         Assert.False(find(drop_camera).GetComponent<Camera>().enabled);
     }
 
-    [Fact]
-    public void leaving_a_stop_before_150_frames_empties_the_fill_bar()
+    [Theory]
+    [InlineData(2, "level_2_passanger")]
+    [InlineData(8, "level8_passangerpick")]
+    public void leaving_a_stop_before_150_frames_empties_the_fill_bar(int n, string passenger)
     {
-        level(2);
-        run("trigger stay bus PickPassanger2 100");
-        run("trigger exit bus PickPassanger2");
+        level(n);
+        run($"trigger stay bus PickPassanger{n} 100");
+        run($"trigger exit bus PickPassanger{n}");
         Assert.Equal(0, find("filled").GetComponent<Image>().fillAmount);
-        run("trigger stay bus PickPassanger2 100");
-        var walking = find("level_2_passanger").GetComponent<Animator>();
+        run($"trigger stay bus PickPassanger{n} 100");
+        var walking = find(passenger).GetComponent<Animator>();
         Assert.False(walking.GetBool("is_walk"));
-        run("trigger stay bus PickPassanger2 50");
+        run($"trigger stay bus PickPassanger{n} 50");
         Assert.True(walking.GetBool("is_walk"));
     }
 

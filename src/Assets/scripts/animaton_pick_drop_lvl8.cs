@@ -154,7 +154,10 @@ public class animaton_pick_drop_lvl8 : MonoBehaviour {
 		}
 	}
 
-
+	void OnTriggerExit(Collider other){
+		counter = 0;
+		GameObject.Find ("filled").GetComponent <Image> ().fillAmount = counter;
+	}
 
 
 		public void bus_stop_disappear()
