@@ -362,9 +362,9 @@ public class bus_animation_pick_drop_level7 : MonoBehaviour
         level_comp.SetActive(true);
         GameObject.FindGameObjectWithTag("vehicle").GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
 
-        int remainingtimersss = PlayerPrefs.GetInt("TimeLeft");
+        int timeleft = PlayerPrefs.GetInt("TimeLeft");
         int totalcoins = PlayerPrefs.GetInt("TotalCoins");
-        remainingtime = remainingtimersss * 10;
+        remainingtime = timeleft * 10;
         totalcoins += remainingtime;
         PlayerPrefs.SetInt("TotalCoins", totalcoins);
         print(totalcoins);

@@ -139,9 +139,9 @@ public class animation_pick_drop_lvl10 : MonoBehaviour {
         Time.timeScale = 0f;
         level_comp.SetActive(true);
 
-        int counter = PlayerPrefs.GetInt("TimeLeft");
+        int timeleft = PlayerPrefs.GetInt("TimeLeft");
         int getTotalCoin = PlayerPrefs.GetInt("TotalCoins");
-        remainingtime = counter * 10;
+        remainingtime = timeleft * 10;
         getTotalCoin = getTotalCoin + remainingtime;
         PlayerPrefs.SetInt("TotalCoins", getTotalCoin);
         print(getTotalCoin);

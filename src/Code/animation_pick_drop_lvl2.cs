@@ -107,9 +107,9 @@ public class animation_pick_drop_lvl2: MonoBehaviour {
         GameObject.FindGameObjectWithTag("vehicle").GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
         kgfmap.SetActive(false);
 
-        int counter = PlayerPrefs.GetInt("TimeLeft");
+        int timeleft = PlayerPrefs.GetInt("TimeLeft");
         int getTotalCoin = PlayerPrefs.GetInt("TotalCoins");
-        remainingtime = counter * 10;
+        remainingtime = timeleft * 10;
         getTotalCoin = getTotalCoin + remainingtime;
         PlayerPrefs.SetInt("TotalCoins", getTotalCoin);
         print(getTotalCoin);
