@@ -188,9 +188,9 @@ public class animation_pick_drop_lvl3 : MonoBehaviour {
     {
         int level = PlayerPrefs.GetInt("SelectLevel");
         print("sl" + level);
-        int x = PlayerPrefs.GetInt("HighestLevel");
-        print("hl" + x);
-        if (level >= x + 1)
+        int highestlevel = PlayerPrefs.GetInt("HighestLevel");
+        print("hl" + highestlevel);
+        if (level >= highestlevel + 1)
         {
             PlayerPrefs.SetInt("HighestLevel", level);
         }
