@@ -12,8 +12,8 @@ public class InstructionPanel : MonoBehaviour
         ok_btn.SetActive(false);
         rccanavas.SetActive(false);
         str_l = 0;
-        int a = PlayerPrefs.GetInt("SelectLevel");
-        if (a == 1)
+        int level = PlayerPrefs.GetInt("SelectLevel");
+        if (level == 1)
         {
             str = "Pick the Passanger from one point and drop it to another. Be Careful from the traffic.";
         }
