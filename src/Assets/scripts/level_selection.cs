@@ -173,7 +173,6 @@ public class level_selection : MonoBehaviour
 
     void loadNext()
     {
-        int SelectedLevel = PlayerPrefs.GetInt("SelectLevel");
         Application.LoadLevel(2);
     }
     IEnumerator Loadnext()
