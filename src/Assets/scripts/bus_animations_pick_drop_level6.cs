@@ -233,9 +233,9 @@ public class bus_animations_pick_drop_level6 : MonoBehaviour {
 	
 		GameObject.FindGameObjectWithTag("vehicle").GetComponent<RCCCarControllerV2>().steeringWheelControl=false;
 	
-		int RemainingTime2 = PlayerPrefs.GetInt ("TimeLeft");
+		int timeleft = PlayerPrefs.GetInt ("TimeLeft");
 		int totalcoins = PlayerPrefs.GetInt ("TotalCoins");
-		remainingtime = RemainingTime2 * 10;
+		remainingtime = timeleft * 10;
 		totalcoins = totalcoins + remainingtime;
 		PlayerPrefs.SetInt ("TotalCoins",	totalcoins);
 		print (totalcoins);
