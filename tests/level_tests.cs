@@ -115,6 +115,8 @@ public class level_tests : play
         run("trigger enter traffic_car Taxi_trigger", "wait 1");
         Assert.Equal(3, traffic.z, 0.2f);
         Assert.Contains("inner", output);
+        run("trigger exit traffic_car speed_breaker", "wait 1");
+        Assert.Equal(3, traffic.z, 0.2f);
         run("trigger exit traffic_car Taxi_trigger", "wait 1");
         Assert.Equal(9, traffic.z, 0.2f);
     }

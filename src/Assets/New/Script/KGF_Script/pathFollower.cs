@@ -67,7 +67,14 @@ public class pathFollower : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        is_speedBreaker = false;
-        is_stopVehicle = false;
+        if(other.gameObject.tag == "SpeedBreaker")
+        {
+            is_speedBreaker = false;
+        }
+
+        if (other.gameObject.name == "Taxi_trigger" || other.gameObject.name == "stopVehicle")
+        {
+            is_stopVehicle = false;
+        }
     }
 }
