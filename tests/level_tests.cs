@@ -216,6 +216,17 @@ public class level_tests : play
         Assert.True(walking.GetBool("is_walk"));
     }
 
+    [Theory]
+    [InlineData(9, "Level9_passangerdrop")]
+    [InlineData(10, "Level10_passangerdrop")]
+    public void the_drop_animation_stops_the_dropped_passenger(int n, string passenger)
+    {
+        level(n);
+        hold("PickPassanger" + n);
+        run($"trigger stay bus DropPassanger{n} 150", "click bus drop_passenger_stop");
+        Assert.Equal(0, find(passenger).GetComponent<pathFollower>().speed);
+    }
+
     [Fact]
     public void a_drop_stop_does_nothing_before_the_pick()
     {

@@ -158,7 +158,7 @@ public class animation_pick_drop_lvl10 : MonoBehaviour {
     }
     public void drop_passenger_stop()
     {
-        level10_passangerpick1.gameObject.GetComponent<pathFollower>().speed = 0f;
+        Level10_passangerdrop.gameObject.GetComponent<pathFollower>().speed = 0f;
     }
     public void third_passanger_sawar()
     {

@@ -249,7 +249,7 @@ public class animation_pick_drop_lvl9 : MonoBehaviour {
 	public void drop_passenger_stop(){
 
 		
-		level9_passangerpick1.gameObject.GetComponent<pathFollower>().speed = 0;
+		Level9_passangerdrop.gameObject.GetComponent<pathFollower>().speed = 0;
 	}
 
 	public void third_passanger_sawar()
