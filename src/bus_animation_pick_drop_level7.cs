@@ -279,7 +279,7 @@ public class bus_animation_pick_drop_level7 : MonoBehaviour
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
 
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera66").GetComponent<Camera>().enabled = false;
@@ -300,7 +300,7 @@ public class bus_animation_pick_drop_level7 : MonoBehaviour
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
 
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera77").GetComponent<Camera>().enabled = false;
@@ -322,7 +322,7 @@ public class bus_animation_pick_drop_level7 : MonoBehaviour
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
 
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera88").GetComponent<Camera>().enabled = false;

@@ -178,6 +178,7 @@ public class level_tests : play
         foreach (var stop in mission.stops.Split(' ').Select(s => s.Split('/')[0]))
         {
             Assert.False(active("level_comp"));
+            Assert.True(find("filled").GetComponent<Image>().enabled);
             hold(stop);
         }
         Assert.True(active("level_comp"));

@@ -192,7 +192,7 @@ public class animation_pick_drop_lvl4 : MonoBehaviour
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         unload_passanger.SetActive(false);
         passanger_out_car.SetActive(false);
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;

@@ -229,7 +229,7 @@ public class animation_pick_drop_lvl5 : MonoBehaviour
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera66").GetComponent<Camera>().enabled = false;
         unload_passanger.SetActive(false);
@@ -247,7 +247,7 @@ public class animation_pick_drop_lvl5 : MonoBehaviour
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera77").GetComponent<Camera>().enabled = false;
         unload_passanger2.SetActive(false);

@@ -220,7 +220,7 @@ public class bus_animation_pick_drop_level9 : MonoBehaviour
     public void scnd_bus_stop_dissapear()
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera66").GetComponent<Camera>().enabled = false;
         unload_passanger.SetActive(false);
@@ -234,7 +234,7 @@ public class bus_animation_pick_drop_level9 : MonoBehaviour
     public void third_bus_stop_dissapear()
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera77").GetComponent<Camera>().enabled = false;
         unload_passanger2.SetActive(false);
@@ -249,7 +249,7 @@ public class bus_animation_pick_drop_level9 : MonoBehaviour
     public void fourth_bus_stop_dissapear()
     {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera88").GetComponent<Camera>().enabled = false;
         unload_passanger3.SetActive(false);

@@ -236,7 +236,7 @@ public class bus_animation_pick_drop_level10 : MonoBehaviour
 		{
 				my_car.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 
-				GameObject.Find ("filled").GetComponent<Image> ().enabled = false;
+				GameObject.Find ("filled").GetComponent<Image> ().enabled = true;
 				GameObject.Find ("RCCMainCamera").GetComponent<Camera> ().enabled = true;
 				GameObject.Find ("vehicle_camCamera66").GetComponent<Camera> ().enabled = false;
 				unload_passanger.SetActive (false);
@@ -254,7 +254,7 @@ public class bus_animation_pick_drop_level10 : MonoBehaviour
 		{
 				my_car.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 
-				GameObject.Find ("filled").GetComponent<Image> ().enabled = false;
+				GameObject.Find ("filled").GetComponent<Image> ().enabled = true;
 				GameObject.Find ("RCCMainCamera").GetComponent<Camera> ().enabled = true;
 				GameObject.Find ("vehicle_camCamera77").GetComponent<Camera> ().enabled = false;
 				unload_passanger2.SetActive (false);
@@ -273,7 +273,7 @@ public class bus_animation_pick_drop_level10 : MonoBehaviour
 		{
 				my_car.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 
-				GameObject.Find ("filled").GetComponent<Image> ().enabled = false;
+				GameObject.Find ("filled").GetComponent<Image> ().enabled = true;
 				GameObject.Find ("RCCMainCamera").GetComponent<Camera> ().enabled = true;
 				GameObject.Find ("vehicle_camCamera88").GetComponent<Camera> ().enabled = false;
 				unload_passanger3.SetActive (false);

@@ -190,7 +190,7 @@ public class bus_animations_pick_drop_level6 : MonoBehaviour {
 	{
 		my_car.gameObject.GetComponent<Rigidbody>().isKinematic=false;
 
-		GameObject.Find ("filled").GetComponent<Image> ().enabled = false;
+		GameObject.Find ("filled").GetComponent<Image> ().enabled = true;
 		GameObject.Find ("RCCMainCamera").GetComponent<Camera>().enabled=true;
 		GameObject.Find ("vehicle_camCamera66").GetComponent<Camera>().enabled=false;
 		unload_passanger.SetActive (false);
@@ -205,7 +205,7 @@ public class bus_animations_pick_drop_level6 : MonoBehaviour {
 	public void third_bus_stop_dissapear()
 	{
 		my_car.gameObject.GetComponent<Rigidbody>().isKinematic=false;
-		GameObject.Find ("filled").GetComponent<Image> ().enabled = false;
+		GameObject.Find ("filled").GetComponent<Image> ().enabled = true;
 		GameObject.Find ("RCCMainCamera").GetComponent<Camera>().enabled=true;
 		GameObject.Find ("vehicle_camCamera77").GetComponent<Camera>().enabled=false;
 		unload_passanger2.SetActive (false);

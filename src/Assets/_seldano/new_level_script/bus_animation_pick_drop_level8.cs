@@ -255,7 +255,7 @@ public class bus_animation_pick_drop_level8 : MonoBehaviour {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera66").GetComponent<Camera>().enabled = false;
 
@@ -273,7 +273,7 @@ public class bus_animation_pick_drop_level8 : MonoBehaviour {
         my_car.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera77").GetComponent<Camera>().enabled = false;
 
@@ -294,7 +294,7 @@ public class bus_animation_pick_drop_level8 : MonoBehaviour {
 
 
 
-        GameObject.Find("filled").GetComponent<Image>().enabled = false;
+        GameObject.Find("filled").GetComponent<Image>().enabled = true;
         GameObject.Find("RCCMainCamera").GetComponent<Camera>().enabled = true;
         GameObject.Find("vehicle_camCamera88").GetComponent<Camera>().enabled = false;
 
