@@ -229,6 +229,17 @@ public class level_tests : play
     }
 
     [Fact]
+    public void the_map_of_level_3_marks_the_next_drop_stop()
+    {
+        level(3);
+        hold("PickPassanger3");
+        Assert.True(active("first_drop_icon"));
+        hold("DropPassanger3");
+        Assert.True(active("second_drop_icon"));
+        Assert.False(active("first_drop_icon"));
+    }
+
+    [Fact]
     public void a_drop_stop_does_nothing_before_the_pick()
     {
         level(2);

@@ -132,6 +132,7 @@ public class animation_pick_drop_lvl3 : MonoBehaviour {
 
         pick_map_icon.gameObject.GetComponent<KGFIMapIcon>().GetIsVisible();
         first_drop_icon.gameObject.GetComponent<KGFIMapIcon>().GetIsVisible();
+        first_drop_icon.SetActive(true);
     }
 
     public void scnd_bus_stop_dissapear()
@@ -147,6 +148,7 @@ public class animation_pick_drop_lvl3 : MonoBehaviour {
         dropPassangercube.SetActive(false);
 		scnd_dropPassangercube.SetActive (true);
         first_drop_icon.SetActive(false);
+        second_drop_icon.SetActive(true);
         girl_model.SetActive(true);
     }
    
